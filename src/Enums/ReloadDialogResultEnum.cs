@@ -1,0 +1,10 @@
+namespace Luminar.UI.Enums
+{
+    public enum ReloadDialogResultEnum
+    {
+        RemoveCurrentState,
+        RemoveAllStates,
+        MoveImageToTrash,
+        CloseApp
+    }
+}

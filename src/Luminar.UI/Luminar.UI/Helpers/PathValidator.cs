@@ -1,0 +1,9 @@
+namespace Luminar.UI.Helpers
+{
+    public class PathValidator
+    {
+        public PathValidator()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows;
+
+namespace Luminar.UI.Views.Dialogs
+{
+	public partial class FileSaveDialogView
+		: Window
+	{
+		public FileSaveDialogView()
+			: base()
+		{
+			InitializeComponent();
+		}
+	}
+}
