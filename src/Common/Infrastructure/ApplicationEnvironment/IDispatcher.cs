@@ -1,0 +1,6 @@
+namespace Common.Infrastructure.ApplicationEnvironment
+{
+    public interface IDispatcher
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Infrastructure.Enums.Migration
+{
+    public enum MigrationStatus
+    {
+        Success,
+        NotOld,
+        Failed
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Infrastructure.Images
+{
+    public interface IImageControl
+    {
+    }
+
+    public interface IImage
+    {
+        IImageControl UniformImage { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics;
+
+namespace Common.Infrastructure.Logics.Loggers
+{
+    public static class Log
+    {
+        public static void Warning(object message) => Trace.TraceWarning(message?.ToString());
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Logics.Special
+{
+    public enum AnalyticsEventsEnum
+    {
+        ExportToDeviceConnected
+    }
+}

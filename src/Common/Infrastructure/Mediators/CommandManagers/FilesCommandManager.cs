@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Mediators.CommandManagers
+{
+    public class FilesCommandManager
+    {
+        public MediatorCommand Save { get; } = new MediatorCommand();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Luminar.DAM.Core.Settings
+{
+    public interface IDAMSettings
+    {
+        string LastCatalogPath { get; set; }
+    }
+}

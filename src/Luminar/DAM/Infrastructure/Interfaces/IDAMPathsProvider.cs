@@ -1,0 +1,6 @@
+namespace Luminar.DAM.Infrastructure.Interfaces
+{
+    public interface IDAMPathsProvider
+    {
+    }
+}
