@@ -1,0 +1,11 @@
+namespace Common.Login.Interfaces
+{
+    public interface IActivationWebClient : IEvderiaWebClient
+    {
+        void ContinueTrial();
+
+        void SignOut();
+
+        void UpdateLicense(string userDataJson);
+    }
+}

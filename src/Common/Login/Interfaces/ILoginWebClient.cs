@@ -1,0 +1,9 @@
+namespace Common.Login.Interfaces
+{
+    public interface ILoginWebClient : IEvderiaWebClient
+    {
+        void GetUserData(string param);
+
+        void CheckEmail(string param);
+    }
+}

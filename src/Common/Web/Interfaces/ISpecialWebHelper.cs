@@ -1,0 +1,7 @@
+namespace Common.Web.Interfaces
+{
+    public interface ISpecialWebHelper
+    {
+        bool IsNetworkAvailable();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.WebBrowser.Helpers
+{
+    public interface ICefHelper
+    {
+        void DeleteAllExceptEvderiaCookies();
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the licence server's client: it always refuses; nothing is activated and no user is signed in,
+// so there is no user token.
+namespace Common.Web.Licensing
+{
+    public class LicenseChecker
+    {
+        private LicenseChecker()
+        {
+        }
+
+        public static LicenseChecker Instance { get; } = new LicenseChecker();
+
+        public string GetUserToken() => null;
+    }
+}
