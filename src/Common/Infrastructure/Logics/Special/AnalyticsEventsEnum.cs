@@ -2,6 +2,12 @@ namespace Common.Infrastructure.Logics.Special
 {
     public enum AnalyticsEventsEnum
     {
-        ExportToDeviceConnected
+        ExportToDeviceConnected,
+        Export,
+        ExportCancel,
+        ExportWindowClose,
+        ExportWindowExport,
+        MultipleExportAbort,
+        AppEditPsPlugin
     }
 }

@@ -1,0 +1,6 @@
+namespace Common.Core.Interfaces
+{
+    public interface ICommonLayersManager
+    {
+    }
+}

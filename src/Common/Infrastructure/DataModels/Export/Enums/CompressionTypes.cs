@@ -1,0 +1,9 @@
+namespace Common.Infrastructure.DataModels.Export.Enums
+{
+    public enum CompressionTypes
+    {
+        None,
+        Lzw,
+        Zip
+    }
+}

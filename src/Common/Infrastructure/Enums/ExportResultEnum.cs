@@ -1,0 +1,8 @@
+namespace Common.Infrastructure.Enums
+{
+    public enum ExportResultEnum
+    {
+        Finished,
+        Cancel
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.ImageProcessing
+{
+    public interface IImageComposerStorage
+    {
+        IImageComposer CurrentImageComposer { get; }
+    }
+}

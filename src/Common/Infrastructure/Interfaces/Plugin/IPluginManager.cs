@@ -1,0 +1,14 @@
+namespace Common.Infrastructure.Interfaces.Plugin
+{
+    public interface IPluginManager
+    {
+        bool IsPluginMode { get; }
+        string ResultPath { get; }
+        string LastSelectedExtraPsPluginTitle { get; }
+        string LastSelectedExtraPsPluginPath { get; }
+
+        void ImportImage(string filePath);
+        bool HandleNotInstalledPrimaryPlugin(string pluginTitle);
+        bool ApplyPsPlugin(string filePath, string pluginTitle, string pluginPath);
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Infrastructure.Interfaces.Loggers;
+
+namespace Common.Infrastructure.Logics.Loggers
+{
+    public static class LoggersFactory
+    {
+        public static IPerformanceLogger CreatePerformanceLogger() => new PerformanceLogger();
+    }
+}
