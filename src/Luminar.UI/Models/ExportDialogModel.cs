@@ -128,7 +128,6 @@ namespace Luminar.UI.Models
       parameters = parameters.OrThrowIfNull(nameof(parameters));
 
       string file = parameters.ExportFilePath;
-      _pathValidator.ResetToDefault();
       var token = _cancellationTokenSource.Token;
       if (!_cancellationTokenSource.IsCancellationRequested && _pathValidator.ValidatePath(file, out file))
       {

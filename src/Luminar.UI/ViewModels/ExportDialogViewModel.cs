@@ -275,6 +275,7 @@ namespace Luminar.UI.ViewModels
 
 		private void HandleMultiExport()
 		{
+			_pathValidator.ResetToDefault();
 			Task.Run(() =>
 			{
 				while (_imagesToExport.HasItems())
@@ -301,14 +302,15 @@ namespace Luminar.UI.ViewModels
 			{
 				var info = _infoProviders.FirstOrDefault(x => x.OriginalImagePath == _firstImageInLine.GetImagePath());
 				_exportDialogModel.ExportImages(imageData, info, _requestedExportParameters);
-				_stopWaitHandle.Set();
 				_composerStorage.CurrentImageComposer.ExportRequested -= OnMultiExportRequested;
+				_stopWaitHandle.Set();
 			}
 			catch (OperationCanceledException)
 			{
 				Analytics.Send(AnalyticsEventsEnum.MultipleExportAbort, _infoProviders.Count());
 				_imagesToExport.Clear();
 				_exportDialogModel.RaiseHideProgress();
+				_stopWaitHandle.Set();
 			}
 		}
 

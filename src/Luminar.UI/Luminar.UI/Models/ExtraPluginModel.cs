@@ -56,6 +56,7 @@ namespace Luminar.UI.Models
                 return;
 
             _exportDialogModel = new ExportDialogModel(_pluginManager, _pluginHelper, _pathValidator, _applicationInfo);
+            _exportDialogModel.ShowProgress(new System.Threading.CancellationTokenSource());
             string path = _exportDialogModel.ExportImagePlugin(null, _infoProvider, true);
 
             if (ApplyPsPlugin(path, pluginTitle, pluginPath))

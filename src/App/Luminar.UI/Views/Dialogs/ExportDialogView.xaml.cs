@@ -1,5 +1,7 @@
 using Luminar.UI.Interfaces;
+using Luminar.UI.ViewModels;
 using System.Windows;
+using System.Windows.Input;
 
 namespace Luminar.UI.Views.Dialogs
 {
@@ -26,5 +28,10 @@ namespace Luminar.UI.Views.Dialogs
         }
 
         #endregion Public Methods
+
+        private void OnNumberPreviewTextInput(object sender, TextCompositionEventArgs e)
+        {
+            (DataContext as ExportDialogViewModel)?.PreviewTextInputCommand.Execute(e);
+        }
     }
 }
