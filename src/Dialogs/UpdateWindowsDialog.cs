@@ -4,6 +4,7 @@ using Common.Infrastructure.Interfaces.Dialogs;
 using Common.Infrastructure.Logics;
 using System.Windows;
 using Common.Infrastructure.Enums;
+using Common.Settings;
 
 namespace Luminar.UI.Dialogs
 {
