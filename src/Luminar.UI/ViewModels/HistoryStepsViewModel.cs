@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using Common.Core.Interfaces;
 using Common.Core.Models.History;
 using Common.Infrastructure.Mediators;
-using Common.Infrastructure.Types;
 using Common.MVVM;
 using Common.UI.Controls.History.Models;
 using Prism.Commands;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Luminar.DAM.Core.Mediators;
 
 namespace Common.Infrastructure.Mediators
 {
@@ -7,7 +8,8 @@ namespace Common.Infrastructure.Mediators
     {
         private readonly Dictionary<Type, object> _mediators = new Dictionary<Type, object>
         {
-            { typeof(ICommonCommandMediatorContainer), new CommonCommandMediatorContainer() }
+            { typeof(ICommonCommandMediatorContainer), new CommonCommandMediatorContainer() },
+            { typeof(IDAMCommandMediatorContainer), new DAMCommandMediatorContainer() }
         };
 
         public static CommandMediatorContainer Instance { get; } = new CommandMediatorContainer();

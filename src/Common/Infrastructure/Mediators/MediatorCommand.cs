@@ -9,6 +9,10 @@ namespace Common.Infrastructure.Mediators
     {
         public Action ActionExecute { get; set; }
 
+        public Func<bool> FunctionCanExecute { get; set; }
+
         public void Execute() => ActionExecute?.Invoke();
+
+        public bool CanExecute() => FunctionCanExecute?.Invoke() ?? true;
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Common.Core.Interfaces;
 using Common.Core.Models.History;
-using Common.Files.Extensions;
 using Common.GLImageView.Models;
 using Common.Infrastructure;
 using Common.Infrastructure.Common.Events;

@@ -2,6 +2,18 @@ namespace Common.Infrastructure.Logics.Special
 {
     public enum AnalyticsEventsEnum
     {
-        ExportToDeviceConnected
+        ExportToDeviceConnected,
+        PluginCancelButtonPress,
+        PluginDoneButtonPress,
+        ViewPurchaseScreenTopBar,
+        EnterLibrary,
+        EnterDetails,
+        EnterPresets,
+        AppExit,
+        ZoomInButtonClicked,
+        ZoomOutButtonClicked,
+        ZoomComboboxChanged,
+        ResetAdjustment,
+        CompareButton
     }
 }

@@ -1,0 +1,7 @@
+namespace Common.Core.Models.History
+{
+    public interface IHistoryStepInfo
+    {
+        string Guid { get; }
+    }
+}

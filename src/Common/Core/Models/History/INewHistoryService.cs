@@ -1,0 +1,8 @@
+namespace Common.Core.Models.History
+{
+    public interface INewHistoryService
+    {
+        bool CanUndo();
+        bool CanRedo();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Files.Models.LuminarProject
+{
+    public class LuminarDeserializeSpecific
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.GLImageView.Models
+{
+    public enum ZoomModeEnum
+    {
+        FitToScreen,
+        Custom
+    }
+}

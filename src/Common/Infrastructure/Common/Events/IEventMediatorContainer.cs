@@ -1,0 +1,6 @@
+namespace Common.Infrastructure.Common.Events
+{
+    public interface IEventMediatorContainer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Infrastructure.Enums
+{
+    public enum NavigationToViewRightPanelEnum
+    {
+        None,
+        Advanced
+    }
+}

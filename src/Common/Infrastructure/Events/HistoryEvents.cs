@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using Common.Core.Models.History;
+using Prism.Events;
+
+namespace Common.Infrastructure.Events
+{
+    /// <summary>
+    /// Published by the history service when the steps of the open image change.
+    /// </summary>
+    public static class HistoryEvents
+    {
+        public class StepsListChanged : PubSubEvent<IEnumerable<IHistoryStepInfo>>
+        {
+        }
+
+        public class CurrentStepChanged : PubSubEvent<string>
+        {
+        }
+
+        public class UndoRedoEnabledChanged : PubSubEvent<bool>
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Common.Infrastructure.Events.LicenseEvents
+{
+    public class TrialChanged : PubSubEvent
+    {
+    }
+}

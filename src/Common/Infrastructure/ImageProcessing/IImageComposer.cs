@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.ImageProcessing
+{
+    public interface IImageComposer
+    {
+        bool HasChangesExceptPreset();
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Infrastructure.Enums;
+
+namespace Common.Infrastructure.Interfaces.Managers
+{
+    public interface INavigationManager
+    {
+        NavigationToViewEnum GetCurrentModule();
+    }
+}

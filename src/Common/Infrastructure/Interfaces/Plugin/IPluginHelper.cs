@@ -1,0 +1,10 @@
+namespace Common.Infrastructure.Interfaces.Plugin
+{
+    public interface IPluginHelper
+    {
+        bool IsPluginMode { get; }
+        bool IsExportCompleted { get; set; }
+
+        bool IsPhotoshopPlugin();
+    }
+}

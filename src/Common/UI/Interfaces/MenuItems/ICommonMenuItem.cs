@@ -1,0 +1,7 @@
+namespace Common.UI.Interfaces.MenuItems
+{
+    public interface ICommonMenuItem
+    {
+        bool IsChecked { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Web.Interfaces
+{
+    public interface ISurveyWebClient
+    {
+        event Action Success;
+    }
+}

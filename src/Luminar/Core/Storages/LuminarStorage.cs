@@ -1,0 +1,6 @@
+namespace Luminar.Core.Storages
+{
+    public class LuminarStorage
+    {
+    }
+}

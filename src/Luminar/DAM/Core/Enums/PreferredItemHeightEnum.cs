@@ -1,0 +1,10 @@
+namespace Luminar.DAM.Core.Enums
+{
+    public enum PreferredItemHeightEnum
+    {
+        Small,
+        Medium,
+        Large,
+        Largest
+    }
+}

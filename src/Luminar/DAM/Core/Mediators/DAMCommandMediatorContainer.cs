@@ -1,0 +1,7 @@
+namespace Luminar.DAM.Core.Mediators
+{
+    public class DAMCommandMediatorContainer : IDAMCommandMediatorContainer
+    {
+        public GalleryCommandManager GalleryCommands { get; } = new GalleryCommandManager();
+    }
+}

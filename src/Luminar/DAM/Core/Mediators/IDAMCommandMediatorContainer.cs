@@ -1,0 +1,7 @@
+namespace Luminar.DAM.Core.Mediators
+{
+    public interface IDAMCommandMediatorContainer
+    {
+        GalleryCommandManager GalleryCommands { get; }
+    }
+}

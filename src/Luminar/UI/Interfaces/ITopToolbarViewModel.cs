@@ -1,0 +1,6 @@
+namespace Luminar.UI.Interfaces
+{
+    public interface ITopToolbarViewModel
+    {
+    }
+}

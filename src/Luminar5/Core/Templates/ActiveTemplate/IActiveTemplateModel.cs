@@ -1,0 +1,6 @@
+namespace Luminar5.Core.Templates.ActiveTemplate
+{
+    public interface IActiveTemplateModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Luminar5.Core.Templates.UserTemplates
+{
+    public interface ITemplatesCreator
+    {
+        void CreateTemplate(string name);
+    }
+}
