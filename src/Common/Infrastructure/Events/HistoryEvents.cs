@@ -9,6 +9,9 @@ namespace Common.Infrastructure.Events
     /// </summary>
     public static class HistoryEvents
     {
+        /// <summary>
+        /// The steps, the newest first and the original last.
+        /// </summary>
         public class StepsListChanged : PubSubEvent<IEnumerable<IHistoryStepInfo>>
         {
         }
