@@ -222,6 +222,9 @@ namespace Luminar.UI.Tests
         private class PluginHelper : IPluginHelper
         {
             public bool IsExternalEditor { get; set; }
+            public bool IsPluginMode { get; set; }
+            public bool IsExportCompleted { get; set; }
+            public bool IsPhotoshopPlugin() => false;
         }
 
         private class InfoProvider : IExportInformationProvider

@@ -13,5 +13,7 @@ namespace Common.Infrastructure.ImageProcessing
         void GenerateDataForExport(IntSize size);
 
         event Action<ICommonImageInfo> ExportRequested;
+
+        bool HasChangesExceptPreset();
     }
 }

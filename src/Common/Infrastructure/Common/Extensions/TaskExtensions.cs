@@ -12,6 +12,11 @@ namespace Common.Infrastructure.Common.Extensions
         public static ConfiguredTaskAwaitable FreeContext(this Task task) => task.ConfigureAwait(false);
 
         /// <summary>
+        /// Goes on after the await in the caller's context (the UI thread for a view model).
+        /// </summary>
+        public static ConfiguredTaskAwaitable KeepContext(this Task task) => task.ConfigureAwait(true);
+
+        /// <summary>
         /// Lets the task run without waiting for it; its failure is observed and dropped.
         /// </summary>
         public static void DontAwait(this Task task)

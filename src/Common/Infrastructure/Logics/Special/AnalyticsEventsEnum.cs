@@ -8,6 +8,18 @@ namespace Common.Infrastructure.Logics.Special
         ExportWindowClose,
         ExportWindowExport,
         MultipleExportAbort,
-        AppEditPsPlugin
+        AppEditPsPlugin,
+        PluginCancelButtonPress,
+        PluginDoneButtonPress,
+        ViewPurchaseScreenTopBar,
+        EnterLibrary,
+        EnterDetails,
+        EnterPresets,
+        AppExit,
+        ZoomInButtonClicked,
+        ZoomOutButtonClicked,
+        ZoomComboboxChanged,
+        ResetAdjustment,
+        CompareButton
     }
 }

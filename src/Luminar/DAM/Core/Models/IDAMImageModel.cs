@@ -6,6 +6,10 @@ namespace Luminar.DAM.Core.Models
     {
         Guid Guid { get; }
 
+        bool IsVideo { get; }
+
         string GetImagePath();
+
+        bool GetIsPathAccessible();
     }
 }
