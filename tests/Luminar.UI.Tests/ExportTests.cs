@@ -52,7 +52,6 @@ namespace Luminar.UI.Tests
             finished.Subscribe(record);
 
             new ExportDialogModel(new PluginManager(), null, null, null).CloseDialog();
-            finished.Unsubscribe(record);
 
             Assert.Equal(new[] { ExportResultEnum.Cancel }, results);
         }
@@ -67,7 +66,6 @@ namespace Luminar.UI.Tests
             refresh.Subscribe(record);
 
             new ExtraPluginModel(new InfoProvider(), pluginManager, new PluginHelper(), null, null).ExportToExtraPlugin();
-            refresh.Unsubscribe(record);
 
             Assert.Equal(new[] { "Noise Ninja" }, pluginManager.NotInstalledChecks);
             Assert.Empty(pluginManager.Applied);

@@ -16,10 +16,6 @@ namespace Prism.Events
         BackgroundThread
     }
 
-    public class SubscriptionToken
-    {
-    }
-
     public interface IEventAggregator
     {
         TEventType GetEvent<TEventType>() where TEventType : EventBase, new();
@@ -47,33 +43,21 @@ namespace Prism.Events
 
     public abstract class EventBase
     {
-        private readonly List<(SubscriptionToken Token, Delegate Action, ThreadOption Option)> _subscriptions =
-            new List<(SubscriptionToken, Delegate, ThreadOption)>();
+        private readonly List<(Delegate Action, ThreadOption Option)> _subscriptions = new List<(Delegate, ThreadOption)>();
 
         public SynchronizationContext SynchronizationContext { get; set; }
 
-        protected SubscriptionToken InternalSubscribe(Delegate action, ThreadOption threadOption)
-        {
-            var token = new SubscriptionToken();
-            lock (_subscriptions)
-            {
-                _subscriptions.Add((token, action, threadOption));
-            }
-
-            return token;
-        }
-
-        protected void InternalUnsubscribe(Delegate action)
+        protected void InternalSubscribe(Delegate action, ThreadOption threadOption)
         {
             lock (_subscriptions)
             {
-                _subscriptions.RemoveAll(s => Equals(s.Action, action));
+                _subscriptions.Add((action, threadOption));
             }
         }
 
         protected void InternalPublish(Action<Delegate> invoke)
         {
-            List<(SubscriptionToken Token, Delegate Action, ThreadOption Option)> subscriptions;
+            List<(Delegate Action, ThreadOption Option)> subscriptions;
             lock (_subscriptions)
             {
                 subscriptions = _subscriptions.ToList();
@@ -100,20 +84,16 @@ namespace Prism.Events
 
     public class PubSubEvent : EventBase
     {
-        public SubscriptionToken Subscribe(Action action, ThreadOption threadOption = ThreadOption.PublisherThread, bool keepSubscriberReferenceAlive = false) =>
+        public void Subscribe(Action action, ThreadOption threadOption = ThreadOption.PublisherThread, bool keepSubscriberReferenceAlive = false) =>
             InternalSubscribe(action, threadOption);
-
-        public void Unsubscribe(Action action) => InternalUnsubscribe(action);
 
         public void Publish() => InternalPublish(action => ((Action)action)());
     }
 
     public class PubSubEvent<TPayload> : EventBase
     {
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption = ThreadOption.PublisherThread, bool keepSubscriberReferenceAlive = false) =>
+        public void Subscribe(Action<TPayload> action, ThreadOption threadOption = ThreadOption.PublisherThread, bool keepSubscriberReferenceAlive = false) =>
             InternalSubscribe(action, threadOption);
-
-        public void Unsubscribe(Action<TPayload> action) => InternalUnsubscribe(action);
 
         public void Publish(TPayload payload) => InternalPublish(action => ((Action<TPayload>)action)(payload));
     }
