@@ -289,6 +289,8 @@ namespace Luminar.UI.Tests
             public string LastCatalogPath { get; set; }
             public int LaunchNumber => 2;
             public bool IsSurveyCompleted { get; private set; }
+            public NavigationToViewEnum SelectedViewMode => ViewGallery;
+            public NavigationToViewRightPanelEnum SelectedRightPanelView => NavigationToViewRightPanelEnum.Library;
             public IImageComposer CurrentImageComposer { get; set; }
             public bool HasChanges { get; set; }
             public INodeNavigator NodeNavigator => this;
@@ -299,6 +301,7 @@ namespace Luminar.UI.Tests
             public event Action Success;
             public event Action<bool> ComposerInit { add { } remove { } }
             public event Action<Common.ImageProcessing.Primitives.ICommonImageInfo> ExportRequested { add { } remove { } }
+            public event Action<IView> CurrentViewChanged { add { } remove { } }
 
             public void SetScale(double scale) { Scale = scale; ScaleChanged?.Invoke(scale); }
             public void Fit(double scale) { FitToScreenScale = scale; FitToScreenScaleChanged?.Invoke(scale); }
@@ -315,6 +318,7 @@ namespace Luminar.UI.Tests
                     state.IsEnabledAdjusters = state.IsEnabledShare = state.IsEnabledApplyCancel = state.IsVisiblePanelsViewButton = TopBarEnabledIn(view);
             public bool IsPhotoshopPlugin() => false;
             public bool IsCurrentMode(NavigationToViewRightPanelEnum mode) => false;
+            public void SetSettingsView() { }
             public bool CanUndo() => true;
             public bool CanRedo() => false;
             public bool HasChangesExceptPreset() => HasChanges;

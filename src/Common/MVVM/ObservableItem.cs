@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -16,6 +17,20 @@ namespace Common.MVVM
             }
 
             storage = value;
+            RaisePropertyChanged(propertyName);
+            return true;
+        }
+
+        protected bool SetProperty<T>(ref T storage, T value, Action<T, T> onChanged, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(storage, value))
+            {
+                return false;
+            }
+
+            var oldValue = storage;
+            storage = value;
+            onChanged?.Invoke(oldValue, value);
             RaisePropertyChanged(propertyName);
             return true;
         }

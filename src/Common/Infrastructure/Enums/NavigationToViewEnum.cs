@@ -25,6 +25,8 @@ namespace Common.Infrastructure.Enums
         Advanced,
         LuminarEditor,
         ImportProject,
+        Settings,
+        Culling,
         OrganizeModule = ViewGallery,
         GalleryDAM = ViewGallery,
         SingleImageView = ViewSingleImage

@@ -3,6 +3,9 @@ namespace Common.Infrastructure.Enums
     public enum NavigationToViewRightPanelEnum
     {
         None,
-        Advanced
+        Advanced,
+        Library,
+        Edit,
+        Presets
     }
 }

@@ -1,6 +1,10 @@
 // Stand-in for the Evderia account web service's helper: the account pages' addresses are built from one setting,
 // AccountWebUri, which points at this machine; the size message of a page is read as the service sends it (JSON).
+// The NPS survey's question comes from ShowNps (asked by no server) and the votes sent are kept in Votes.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading.Tasks;
 using System.Text.Json;
 using Common.Web.DataModels.EvderiaAccount;
 
@@ -22,6 +26,22 @@ namespace Common.Web.Helpers
         public string GetActivationViewUrl(string userToken) => GetUrl("activation?token=" + Uri.EscapeDataString(userToken ?? string.Empty));
 
         public string GetChangePasswordUrl(string userToken) => GetUrl("change-password?token=" + Uri.EscapeDataString(userToken ?? string.Empty));
+
+        /// <summary>
+        /// Whether the NPS survey asks the user for a rating; false unless the program sets it.
+        /// </summary>
+        public bool ShowNps { get; set; }
+
+        public List<int> Votes { get; } = new List<int>();
+
+        public Task<bool> GetShowNps() => Task.FromResult(ShowNps);
+
+        public Task SendVote(int rating)
+        {
+            Votes.Add(rating);
+            Trace.TraceInformation($"NPS vote: {rating}");
+            return Task.CompletedTask;
+        }
 
         private static string GetUrl(string page) => new Uri(AccountWebUri, page).AbsoluteUri;
     }

@@ -5,5 +5,7 @@ namespace Common.Infrastructure.Logics.Loggers
     public static class LoggersFactory
     {
         public static IPerformanceLogger CreatePerformanceLogger() => new PerformanceLogger();
+
+        public static INavigationLogger CreateNavigationLogger() => new NavigationLogger();
     }
 }

@@ -20,6 +20,12 @@ namespace Common.Infrastructure.Logics.Special
         ZoomOutButtonClicked,
         ZoomComboboxChanged,
         ResetAdjustment,
-        CompareButton
+        CompareButton,
+        ModeOnStart,
+        LibraryOnStart,
+        EditorOnStart,
+        OtherOnStart,
+        EOSNpsViewed,
+        EOSNpsRating
     }
 }

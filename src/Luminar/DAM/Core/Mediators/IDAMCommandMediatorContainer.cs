@@ -3,5 +3,6 @@ namespace Luminar.DAM.Core.Mediators
     public interface IDAMCommandMediatorContainer
     {
         GalleryCommandManager GalleryCommands { get; }
+        AttributesCommandManager AttributesCommands { get; }
     }
 }

@@ -1,3 +1,4 @@
+using Common.Infrastructure.Enums;
 using Luminar.DAM.Core.Enums;
 
 namespace Luminar.DAM.Core.Settings
@@ -8,5 +9,7 @@ namespace Luminar.DAM.Core.Settings
         int LaunchNumber { get; }
         bool IsSurveyCompleted { get; }
         PreferredItemHeightEnum SelectedGalleryItemHeight { get; set; }
+        NavigationToViewEnum SelectedViewMode { get; }
+        NavigationToViewRightPanelEnum SelectedRightPanelView { get; }
     }
 }

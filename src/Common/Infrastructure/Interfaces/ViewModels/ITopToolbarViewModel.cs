@@ -1,4 +1,4 @@
-namespace Luminar.UI.Interfaces
+namespace Common.Infrastructure.Interfaces.ViewModels
 {
     public interface ITopToolbarViewModel
     {

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Common.Core.Interfaces
+{
+    public interface IView
+    {
+        Task OnNavigateToAsync();
+
+        void OnNavigateFrom();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using Common.Core.Interfaces;
+
+namespace Common.Infrastructure.Interfaces.Models
+{
+    public interface ILayersPanelNavigationModel
+    {
+        event Action<IView> CurrentViewChanged;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Luminar.DAM.Core.Interfaces
+{
+    public interface IImageLoader
+    {
+        void LoadImageFromSetting();
+    }
+}

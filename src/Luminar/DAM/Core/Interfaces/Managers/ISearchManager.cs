@@ -1,0 +1,6 @@
+namespace Luminar.DAM.Core.Interfaces.Managers
+{
+    public interface ISearchManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Luminar.DAM.Core.Interfaces.Tutorial
+{
+    public interface ITutorialService
+    {
+    }
+}

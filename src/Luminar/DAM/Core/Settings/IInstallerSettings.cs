@@ -1,0 +1,7 @@
+namespace Luminar.DAM.Core.Settings
+{
+    public interface IInstallerSettings
+    {
+        bool IsAnalyticsDisabled { get; }
+    }
+}
