@@ -1,6 +1,6 @@
 namespace Common.Core.Interfaces
 {
-    public interface IPropagateExceptionEventArgs<out T>
+    public interface IPropagateExceptionEventArgs<T>
     {
         string FileName { get; }
 

@@ -4,8 +4,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Threading.Tasks;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Common.Web.DataModels.EvderiaAccount;
 
 namespace Common.Web.Helpers
