@@ -197,10 +197,15 @@ namespace Luminar.UI.Tests
             public string ResultPath { get; set; }
             public string LastSelectedExtraPsPluginTitle { get; set; }
             public string LastSelectedExtraPsPluginPath { get; set; }
+            public IEnumerable<IPlugin> Plugins { get; set; }
             public List<string> NotInstalledChecks { get; } = new List<string>();
             public List<string> Applied { get; } = new List<string>();
 
             public void ImportImage(string filePath)
+            {
+            }
+
+            public void CheckPluginsUpdate()
             {
             }
 

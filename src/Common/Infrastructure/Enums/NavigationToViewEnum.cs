@@ -25,6 +25,8 @@ namespace Common.Infrastructure.Enums
         Advanced,
         LuminarEditor,
         ImportProject,
+        DevelopLook,
+        Picker,
         OrganizeModule = ViewGallery,
         GalleryDAM = ViewGallery,
         SingleImageView = ViewSingleImage

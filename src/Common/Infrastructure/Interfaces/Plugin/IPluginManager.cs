@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Common.Infrastructure.Interfaces.Plugin
 {
     public interface IPluginManager
@@ -6,9 +8,11 @@ namespace Common.Infrastructure.Interfaces.Plugin
         string ResultPath { get; }
         string LastSelectedExtraPsPluginTitle { get; }
         string LastSelectedExtraPsPluginPath { get; }
+        IEnumerable<IPlugin> Plugins { get; }
 
         void ImportImage(string filePath);
         bool HandleNotInstalledPrimaryPlugin(string pluginTitle);
         bool ApplyPsPlugin(string filePath, string pluginTitle, string pluginPath);
+        void CheckPluginsUpdate();
     }
 }

@@ -1,0 +1,6 @@
+namespace Common.Core.Images.Base
+{
+    public interface ILayersManager
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Infrastructure.Enums
+{
+    public enum FilterType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Interfaces.Plugin
+{
+    public interface IPluginInstallView
+    {
+        void ShowDialog();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Luminar.DAM.Core.Containers
+{
+    public class DAMContainer
+    {
+    }
+}

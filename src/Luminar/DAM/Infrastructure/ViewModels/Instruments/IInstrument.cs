@@ -1,0 +1,6 @@
+namespace Luminar.DAM.Infrastructure.ViewModels.Instruments
+{
+    public interface IInstrument
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace Luminar.DAM.Infrastructure.ViewModels.Locators
+{
+    public interface IViewModelsLocator
+    {
+        void InitViewModels();
+
+        INotifyPropertyChanged GetGalleryViewModel();
+    }
+}
