@@ -139,7 +139,7 @@ namespace Luminar.UI.Tests
         private sealed class FakeLocator : IViewModelsLocator
         {
             public int Inits { get; private set; }
-            public INotifyPropertyChanged Gallery { get; } = new GLImageViewModel();
+            public INotifyPropertyChanged Gallery { get; } = new Common.MVVM.ObservableItem();
 
             public void InitViewModels() => Inits++;
 

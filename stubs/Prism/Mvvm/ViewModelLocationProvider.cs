@@ -1,5 +1,5 @@
 // Stand-in for Prism.Mvvm's ViewModelLocationProvider (Prism is not served by the package registry here): it keeps
-// the view model factory registered for each view type and sets a view's view model from it.
+// the view model factory registered for each view type, for Prism's view-model locator in the program's views.
 using System;
 using System.Collections.Generic;
 
@@ -10,13 +10,5 @@ namespace Prism.Mvvm
         private static readonly Dictionary<Type, Func<object>> _factories = new Dictionary<Type, Func<object>>();
 
         public static void Register<T>(Func<object> factory) => _factories[typeof(T)] = factory;
-
-        public static void AutoWireViewModelChanged(object view, Action<object, object> setDataContextCallback)
-        {
-            if (_factories.TryGetValue(view.GetType(), out Func<object> factory))
-            {
-                setDataContextCallback(view, factory());
-            }
-        }
     }
 }
