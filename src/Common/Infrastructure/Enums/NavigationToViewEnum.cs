@@ -27,6 +27,8 @@ namespace Common.Infrastructure.Enums
         ImportProject,
         Settings,
         Culling,
+        DevelopLook,
+        Picker,
         OrganizeModule = ViewGallery,
         GalleryDAM = ViewGallery,
         SingleImageView = ViewSingleImage
