@@ -12,6 +12,8 @@ namespace Luminar.UI.Example
         {
             base.OnStartup(e);
 
+            new Window { Title = "Luminar", Width = 800, Height = 600 }.Show();
+
             var dialogCreator = new DialogCreator();
 
             DialogResult answer = dialogCreator.CustomMessageBox.ShowDialog(new MessageBoxInfo(

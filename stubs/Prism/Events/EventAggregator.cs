@@ -5,15 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Prism.Events
 {
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     public interface IEventAggregator
@@ -69,10 +67,6 @@ namespace Prism.Events
                     && SynchronizationContext != SynchronizationContext.Current)
                 {
                     SynchronizationContext.Post(_ => invoke(subscription.Action), null);
-                }
-                else if (subscription.Option == ThreadOption.BackgroundThread)
-                {
-                    Task.Run(() => invoke(subscription.Action));
                 }
                 else
                 {

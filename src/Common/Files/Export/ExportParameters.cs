@@ -9,7 +9,7 @@ namespace Common.Files.Export
 {
     public class ExportParameters
     {
-        private static readonly (string Extension, FileFormats Format)[] Extensions =
+        private static readonly (string Extension, FileFormats Format)[] _extensions =
         {
             (".jpg", FileFormats.Jpeg), (".jpeg", FileFormats.Jpeg), (".png", FileFormats.Png),
             (".tif", FileFormats.Tiff), (".tiff", FileFormats.Tiff), (".dng", FileFormats.Dng)
@@ -47,7 +47,7 @@ namespace Common.Files.Export
 
                 string extension = GetFormat(_fileExtension) == FileFormat
                     ? _fileExtension
-                    : Extensions.First(e => e.Format == FileFormat).Extension;
+                    : _extensions.First(e => e.Format == FileFormat).Extension;
                 return Path.Combine(ExportFileDirectoryPath ?? string.Empty, ExportFileName + extension);
             }
             set
@@ -107,7 +107,7 @@ namespace Common.Files.Export
 
         private static FileFormats? GetFormat(string extension)
         {
-            return Extensions
+            return _extensions
                 .Where(e => string.Equals(e.Extension, extension, StringComparison.OrdinalIgnoreCase))
                 .Select(e => (FileFormats?)e.Format)
                 .FirstOrDefault();

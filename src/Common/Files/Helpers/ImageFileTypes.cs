@@ -6,16 +6,16 @@ namespace Common.Files.Helpers
 {
     public static class ImageFileTypes
     {
-        private static readonly string[] TextureExtensions = { ".jpg", ".jpeg", ".png", ".tif", ".tiff", ".bmp" };
+        private static readonly string[] _textureExtensions = { ".jpg", ".jpeg", ".png", ".tif", ".tiff", ".bmp" };
 
-        private static readonly string[] ImageExtensions = TextureExtensions.Concat(new[]
+        private static readonly string[] _imageExtensions = _textureExtensions.Concat(new[]
         {
             ".heic", ".heif", ".dng", ".cr2", ".cr3", ".nef", ".arw", ".orf", ".rw2", ".raf", ".pef", ".srw"
         }).ToArray();
 
         public static string GetExtensionFilterForOpenFileDialog(bool isTexture, bool withDocuments = false, params string[] documentExtensions)
         {
-            var extensions = isTexture ? TextureExtensions : ImageExtensions;
+            var extensions = isTexture ? _textureExtensions : _imageExtensions;
             if (withDocuments)
             {
                 extensions = extensions.Concat(documentExtensions).ToArray();

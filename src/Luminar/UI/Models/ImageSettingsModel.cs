@@ -13,7 +13,7 @@ namespace Luminar.UI.Models
     public class ImageSettingsModel
     {
         // the zoom menu's scales, 25 % to 1200 %
-        private static readonly double[] Scales = { 0.25, 0.5, 1, 2, 3, 6, 12 };
+        private static readonly double[] _scales = { 0.25, 0.5, 1, 2, 3, 6, 12 };
 
         private readonly IRenderManager _renderManager;
 
@@ -50,7 +50,7 @@ namespace Luminar.UI.Models
             var scale = _renderManager.Scale;
             if (IsCanZoomIn())
             {
-                SetScale(Scales.First(x => x > scale));
+                SetScale(_scales.First(x => x > scale));
             }
         }
 
@@ -59,18 +59,18 @@ namespace Luminar.UI.Models
             var scale = _renderManager.Scale;
             if (IsCanZoomOut())
             {
-                SetScale(Scales.Last(x => x < scale));
+                SetScale(_scales.Last(x => x < scale));
             }
         }
 
         public bool IsCanZoomIn()
         {
-            return _renderManager.Scale < Scales[Scales.Length - 1];
+            return _renderManager.Scale < _scales[_scales.Length - 1];
         }
 
         public bool IsCanZoomOut()
         {
-            return _renderManager.Scale > Scales[0];
+            return _renderManager.Scale > _scales[0];
         }
 
         public bool IsScaleBiggerThanFitToScreen()

@@ -18,6 +18,7 @@ using Common.Infrastructure.Logics.Special;
 using Common.Infrastructure.Mediators;
 using Common.Infrastructure.Mediators.CommandManagers;
 using Common.MVVM;
+using Common.PresetsList;
 using Common.Web.Helpers;
 using Common.Web.Interfaces;
 using Common.Web.Licensing;

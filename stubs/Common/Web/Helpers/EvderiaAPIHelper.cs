@@ -12,14 +12,14 @@ namespace Common.Web.Helpers
 {
     public class EvderiaAPIHelper
     {
-        private static readonly JsonSerializerOptions SizeJsonOptions = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
+        private static readonly JsonSerializerOptions _sizeJsonOptions = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
 
         /// <summary>
         /// The address of the account web pages; set by the program at start-up.
         /// </summary>
         public static Uri AccountWebUri { get; set; } = new Uri("http://localhost:5000/");
 
-        public static CallbackSizeDataModel GetSizeDataModel(string param) => JsonSerializer.Deserialize<CallbackSizeDataModel>(param, SizeJsonOptions);
+        public static CallbackSizeDataModel GetSizeDataModel(string param) => JsonSerializer.Deserialize<CallbackSizeDataModel>(param, _sizeJsonOptions);
 
         public string GetAccountLoginUrl() => GetUrl("login");
 
