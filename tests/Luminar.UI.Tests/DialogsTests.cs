@@ -76,6 +76,7 @@ namespace Luminar.UI.Tests
             Assert.DoesNotContain("*.dng", textures);
             Assert.Equal(images + ";*.lmnr", withDocuments);
             Assert.Equal("LUMINARPRESETS|*.luminarpresets", ImageFileTypes.GetExtensionFilterForOpenFileDialog(".luminarpresets"));
+            Assert.Equal("Images|*.jpg;*.png", FileDialogHelper.GetMultiExtensionsFilter("Images", new[] { ".jpg", ".png" }));
         }
 
         [Fact]

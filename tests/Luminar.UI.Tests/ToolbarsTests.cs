@@ -141,6 +141,22 @@ namespace Luminar.UI.Tests
         }
 
         [Fact]
+        public void Onboarding_DisablesTheToolbarButtonsAndQuickCompareUntilItEndsInTheSameModule()
+        {
+            _p.CurrentImageComposer = _p;
+            var toolbar = TopToolbar();
+            var settings = ImageSettings();
+            toolbar.SetOnboardingView(true);
+            settings.SetOnboardingView(true);
+            Assert.False(toolbar.IsDevelopButtonEnabled || toolbar.ShareCommand.CanExecute() || settings.QuickCompareCommand.CanExecute(true));
+
+            toolbar.SetOnboardingView(false);
+            settings.SetOnboardingView(false);
+
+            Assert.True(toolbar.IsDevelopButtonEnabled && toolbar.ShareCommand.CanExecute() && settings.QuickCompareCommand.CanExecute(true));
+        }
+
+        [Fact]
         public void PanelsMenu_ListsThePanelsOfTheModuleAndEachItemTogglesItsPanelAndFollowsIt()
         {
             var menu = TopToolbar().PanelsVisibilityMenuViewModel;

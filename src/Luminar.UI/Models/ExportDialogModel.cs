@@ -106,16 +106,14 @@ namespace Luminar.UI.Models
         {
           parameters.ExportFilePath = file;
           parameters.FlipRotateInfo = infoProvider.FlipRotateInfo;
-          ExportImage(imageData, infoProvider, parameters, _cancellationTokenSource.Token, isPluginMode);
+          ExportImage(imageData, infoProvider, parameters, _cancellationTokenSource.Token, isPluginMode, true);
           Analytics.Send(AnalyticsEventsEnum.Export, 1);
+          SaveExportParameters(parameters, isPluginMode);
         }
         catch (OperationCanceledException)
         {
           Analytics.Send(AnalyticsEventsEnum.ExportCancel, 1);
         }
-
-        infoProvider.SetSaveCheckPoint();
-        SaveExportParameters(parameters, isPluginMode);
       }
 
       RaiseExportFinishedEvents();
@@ -151,7 +149,8 @@ namespace Luminar.UI.Models
       IExportInformationProvider infoProvider,
       ExportParameters parameters,
       CancellationToken token,
-      Boolean isPluginMode
+      Boolean isPluginMode,
+      bool setSaveCheckPoint = false
     )
     {
       string resultFile = null;
@@ -170,6 +169,9 @@ namespace Luminar.UI.Models
         {
           _pluginManager.ImportImage(parameters.ExportFilePath);
         }
+
+        if (setSaveCheckPoint)
+          infoProvider.SetSaveCheckPoint();
       }
 
       _exportCallback?.OnExportFinished(resultFile);
@@ -189,10 +191,10 @@ namespace Luminar.UI.Models
         if (!_pluginHelper.IsExternalEditor)
         {
           string extension = Path.GetExtension(filePath);
-          filePath = filePath.Replace(extension, ".tif");
+          filePath = Path.ChangeExtension(filePath, ".tif");
           extension = Path.GetExtension(filePath); // Refresh extension
           if (File.Exists(filePath) && !useTempFolder)
-            filePath = GetNewFilePath(filePath.Replace(extension, ""), extension);
+            filePath = GetNewFilePath(Path.ChangeExtension(filePath, null), extension);
         }
       }
 

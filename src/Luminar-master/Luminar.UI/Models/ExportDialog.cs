@@ -64,7 +64,7 @@ namespace Luminar.UI.Models
       _exportDialogModel.ShowProgress(new System.Threading.CancellationTokenSource());
     }
 
-    public string ExportImagePlugin(ICommonImageInfo imageData, IExportInformationProvider infoProvider, bool useTempFolder = false) => _exportDialogModel?.ExportImagePlugin(imageData, infoProvider, false);
+    public string ExportImagePlugin(ICommonImageInfo imageData, IExportInformationProvider infoProvider, bool useTempFolder = false) => _exportDialogModel?.ExportImagePlugin(imageData, infoProvider, useTempFolder);
 
     public void ExportToExtraPlugin(IExportInformationProvider infoProvider)
     {

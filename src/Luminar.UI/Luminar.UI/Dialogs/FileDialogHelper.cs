@@ -118,7 +118,7 @@ namespace Luminar.UI.Dialogs
 
         public static string GetMultiExtensionsFilter(string filterName, IEnumerable<string> extensions)
         {
-            return $"{filterName}|*{string.Join(';', extensions)}";
+            return $"{filterName}|*{string.Join(";*", extensions)}";
         }
 
         public static SaveFileDialog CreateSaveFileDialog(string filter, string initialFileName = "", string initialDirectory = "")

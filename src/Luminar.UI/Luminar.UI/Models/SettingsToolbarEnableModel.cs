@@ -78,6 +78,10 @@ namespace Luminar.UI.Models
 
                 RaiseAllButtonsCanExecute();
             }
+            else
+            {
+                RaiseAllEnabledByModuleChanged(_navigationManager.GetCurrentModule(), _settingsBarButtonsState);
+            }
         }
         private void RaiseAllButtonsCanExecute()
         {

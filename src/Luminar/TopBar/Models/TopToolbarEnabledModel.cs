@@ -106,6 +106,10 @@ namespace Luminar.TopBar.Models
 
                 RaiseAllButtonsEnabled();
             }
+            else
+            {
+                OnNavigationToModule(_navigationManager.GetCurrentModule());
+            }
         }
 
         public void StripePanelIsVisibleChanged()

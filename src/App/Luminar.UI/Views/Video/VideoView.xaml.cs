@@ -45,6 +45,8 @@ namespace Luminar.UI.Views.Video
             _timer.Interval = TimeSpan.FromMilliseconds(100);
             _timer.Tick += OnTimerTick;
             _timer.Start();
+            Loaded += (sender, e) => _timer.Start();
+            Unloaded += (sender, e) => _timer.Stop();
 
             player.Volume = 1;
 
