@@ -28,7 +28,7 @@ namespace Luminar.UI.DataModels
             set
             {
                 _infoProvider = value;
-                RaisePropertyChanged("InfoProvider");
+                RaisePropertyChanged(nameof(InfoProvider));
             }
         }
 
@@ -41,7 +41,7 @@ namespace Luminar.UI.DataModels
             set
             {
                 _parameters = value;
-                RaisePropertyChanged("Parameters");
+                RaisePropertyChanged(nameof(Parameters));
             }
         }
 

@@ -35,8 +35,8 @@ namespace Luminar.UI.Dialogs
         public async Task ShowCatalogNotFoundDialogAsync(string oldCatalogPath)
         {
             var catalogWasNotFoundViewModel = new CatalogWasNotFoundViewModel(_catalogOperationsManager, oldCatalogPath, _dialogCreator, _applicationInfo);
-            var dealBoardView = new CatalogWasNotFoundView {DataContext = catalogWasNotFoundViewModel};
-            dealBoardView.ShowDialog();
+            var catalogWasNotFoundView = new CatalogWasNotFoundView {DataContext = catalogWasNotFoundViewModel};
+            catalogWasNotFoundView.ShowDialog();
             string catalogPath = catalogWasNotFoundViewModel.CatalogFilePath;
             if (!string.IsNullOrEmpty(catalogPath))
             {

@@ -37,7 +37,7 @@ namespace Luminar.UI.Models
     private readonly ImageExporter _imageExporter;
     private CancellationTokenSource _cancellationTokenSource;
 
-    public Func<Boolean> RequestOverwrite;
+    public Func<bool> RequestOverwrite;
 
     public ExportDialogModel(IPluginManager pluginManager,
       IPluginHelper pluginHelper,
@@ -67,7 +67,7 @@ namespace Luminar.UI.Models
       else
       {
         string currentDirectory = CommonSettings.Instance.ExportParameters.ExportFilePath;
-        string directory = string.IsNullOrEmpty(currentDirectory) || !System.IO.Directory.Exists(Path.GetDirectoryName(currentDirectory)) ?
+        string directory = string.IsNullOrEmpty(currentDirectory) || !Directory.Exists(Path.GetDirectoryName(currentDirectory)) ?
           ExportParameters.GetFallbackDirectory() :
           Path.GetDirectoryName(currentDirectory);
         string fileName = Path.GetFileNameWithoutExtension(infoProvider.ExportFileName) + ".jpg";
@@ -82,10 +82,7 @@ namespace Luminar.UI.Models
       if (infoProvider == null)
         throw new ArgumentNullException(nameof(infoProvider));
 
-      int width = infoProvider.OriginalImageWidth;
-      int height = infoProvider.OriginalImageHeight;
-      Size size = new Size(width, height);
-      return size;
+      return new Size(infoProvider.OriginalImageWidth, infoProvider.OriginalImageHeight);
     }
 
     public void CloseDialog() => RaiseExportFinished(ExportResultEnum.Cancel);
@@ -149,7 +146,7 @@ namespace Luminar.UI.Models
       IExportInformationProvider infoProvider,
       ExportParameters parameters,
       CancellationToken token,
-      Boolean isPluginMode,
+      bool isPluginMode,
       bool setSaveCheckPoint = false
     )
     {
@@ -190,9 +187,8 @@ namespace Luminar.UI.Models
         filePath = GetFilePath(infoProvider);
         if (!_pluginHelper.IsExternalEditor)
         {
-          string extension = Path.GetExtension(filePath);
           filePath = Path.ChangeExtension(filePath, ".tif");
-          extension = Path.GetExtension(filePath); // Refresh extension
+          string extension = Path.GetExtension(filePath);
           if (File.Exists(filePath) && !useTempFolder)
             filePath = GetNewFilePath(Path.ChangeExtension(filePath, null), extension);
         }
@@ -222,7 +218,7 @@ namespace Luminar.UI.Models
     }
 
     ExportProgressReporter _reporter;
-    public ExportProgressReporter ShowProgress(CancellationTokenSource token, Int32 itemsCount=1)
+    public ExportProgressReporter ShowProgress(CancellationTokenSource token, int itemsCount=1)
     {
       _cancellationTokenSource = token;
       var progressInfo = new BlockingProgressInfo(TranslatorExtension.Translate("Exporting"), false, token);

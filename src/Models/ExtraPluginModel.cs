@@ -36,7 +36,7 @@ namespace Luminar.UI.Models
             _infoProvider = infoProvider.OrThrowIfNull(nameof(infoProvider));
             _pluginManager = pluginManager;
             _pluginHelper = pluginHelper;
-            _eventAggregator = Common.Infrastructure.Logics.EventContainer.EventInstance.EventAggregator;
+            _eventAggregator = EventContainer.EventInstance.EventAggregator;
             _pathValidator = pathValidator;
             _applicationInfo = applicationInfo; 
             _exportDialogModel = new ExportDialogModel(_pluginManager, pluginHelper, pathValidator, _applicationInfo);
@@ -80,8 +80,7 @@ namespace Luminar.UI.Models
 
         private bool ApplyPsPlugin(string path, string pluginTitle, string pluginPath)
         {
-            bool result = _pluginManager.ApplyPsPlugin(path, pluginTitle, pluginPath);
-            return result;
+            return _pluginManager.ApplyPsPlugin(path, pluginTitle, pluginPath);
         }
 
         private void AddImageLayerAfterCurrent(string path, string pluginTitle)

@@ -105,8 +105,7 @@ namespace Luminar.UI.ViewModels
 		private void HistoryCurrentStepChanged(string id)
 		{
 			_selectedHistoryStepGuid = id;
-			IHistoryStepInfo selectedItem = HistoryStepsList.FirstOrDefault(x => x.Guid == id);
-			SelectedHistoryStep = selectedItem;
+			SelectedHistoryStep = HistoryStepsList.FirstOrDefault(x => x.Guid == id);
 		}
 
 		private void HistoryStepsListChanged(IEnumerable<IHistoryStepInfo> list)

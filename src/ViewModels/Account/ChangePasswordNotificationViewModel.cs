@@ -37,7 +37,7 @@ namespace Luminar.UI.ViewModels.Account
 			}
 			private set
 			{
-				SetProperty(ref _webViewModel, value, "WebViewModel");
+				SetProperty(ref _webViewModel, value);
 			}
 		}
 

@@ -86,96 +86,19 @@ namespace Luminar.UI.ViewModels.BottomPanel
 
 		private readonly PanelsVisibilityCommandManager _panelsVisibilityCommands;
 
-		public DelegateCommandBase SaveAsPresetCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _saveAsPresetCommand) == null)
-				{
-					command = (_saveAsPresetCommand = new DelegateCommand(new Action(SaveAsPresetCommandExecute), new Func<bool>(SaveAsPresetCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommandBase SaveAsPresetCommand => _saveAsPresetCommand ?? (_saveAsPresetCommand = new DelegateCommand(SaveAsPresetCommandExecute, SaveAsPresetCommandCanExecute));
 
-		public DelegateCommand RevertToOriginalCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _revertToOriginalCommand) == null)
-				{
-					command = (_revertToOriginalCommand = new DelegateCommand(new Action(RevertToOriginalCommandExecute), new Func<bool>(RevertToOriginalCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand RevertToOriginalCommand => _revertToOriginalCommand ?? (_revertToOriginalCommand = new DelegateCommand(RevertToOriginalCommandExecute, RevertToOriginalCanExecute));
 
-		public DelegateCommand RevertToOriginalNewCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _revertToOriginalNewCommand) == null)
-				{
-					command = (_revertToOriginalNewCommand = new DelegateCommand(new Action(RevertToOriginalNewCommandExecute), new Func<bool>(RevertToOriginalNewCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand RevertToOriginalNewCommand => _revertToOriginalNewCommand ?? (_revertToOriginalNewCommand = new DelegateCommand(RevertToOriginalNewCommandExecute, RevertToOriginalNewCommandCanExecute));
 
-		public DelegateCommand<bool?> QuickCompareCommand
-		{
-			get
-			{
-				DelegateCommand<bool?> command;
-				if ((command = _quickCompareCommand) == null)
-				{
-					command = (_quickCompareCommand = new DelegateCommand<bool?>(new Action<bool?>(QuickCompareCommandExecute), new Func<bool?, bool>(QuickCompareCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand<bool?> QuickCompareCommand => _quickCompareCommand ?? (_quickCompareCommand = new DelegateCommand<bool?>(QuickCompareCommandExecute, QuickCompareCommandCanExecute));
 
-		public DelegateCommand ZoomCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _zoomCommand) == null)
-				{
-					command = (_zoomCommand = new DelegateCommand(new Action(ZoomCommandExecute), new Func<bool>(ZoomCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand ZoomCommand => _zoomCommand ?? (_zoomCommand = new DelegateCommand(ZoomCommandExecute, ZoomCommandCanExecute));
 
-		public DelegateCommand ZoomInCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _zoomInCommand) == null)
-				{
-					command = (_zoomInCommand = new DelegateCommand(new Action(ZoomInCommandExecute), new Func<bool>(ZoomInCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand ZoomInCommand => _zoomInCommand ?? (_zoomInCommand = new DelegateCommand(ZoomInCommandExecute, ZoomInCommandCanExecute));
 
-		public DelegateCommand ZoomOutCommand
-		{
-			get
-			{
-				DelegateCommand command;
-				if ((command = _zoomOutCommand) == null)
-				{
-					command = (_zoomOutCommand = new DelegateCommand(new Action(ZoomOutCommandExecute), new Func<bool>(ZoomOutCommandCanExecute)));
-				}
-				return command;
-			}
-		}
+		public DelegateCommand ZoomOutCommand => _zoomOutCommand ?? (_zoomOutCommand = new DelegateCommand(ZoomOutCommandExecute, ZoomOutCommandCanExecute));
 
 		public HistoryStepsViewModel HistoryStepsViewModel { get; }
 
@@ -187,7 +110,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _isMoreButtonVisible, value, "IsMoreButtonVisible");
+				SetProperty(ref _isMoreButtonVisible, value);
 			}
 		}
 
@@ -199,7 +122,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _quickPreviewIsVisible, value, "QuickPreviewIsVisible");
+				SetProperty(ref _quickPreviewIsVisible, value);
 			}
 		}
 
@@ -211,7 +134,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _zoomIsVisible, value, "ZoomIsVisible");
+				SetProperty(ref _zoomIsVisible, value);
 			}
 		}
 
@@ -223,7 +146,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _isOnboardingVisible, value, "IsOnboardingVisible");
+				SetProperty(ref _isOnboardingVisible, value);
 			}
 		}
 
@@ -235,7 +158,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _isZoomMenuEnabled, value, "IsZoomMenuEnabled");
+				SetProperty(ref _isZoomMenuEnabled, value);
 			}
 		}
 
@@ -247,7 +170,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _isQuickCompare, value, "IsQuickCompare");
+				SetProperty(ref _isQuickCompare, value);
 			}
 		}
 
@@ -259,7 +182,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _isBlockedByLicense, value, "IsBlockedByLicense");
+				SetProperty(ref _isBlockedByLicense, value);
 			}
 		}
 
@@ -271,7 +194,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _zoomMenuViewModel, value, "ZoomMenuViewModel");
+				SetProperty(ref _zoomMenuViewModel, value);
 			}
 		}
 
@@ -283,7 +206,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			}
 			set
 			{
-				SetProperty(ref _zoomMode, value, "ZoomMode");
+				SetProperty(ref _zoomMode, value);
 			}
 		}
 
@@ -296,8 +219,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			_rightPanelNavigationModel = rightPanelNavigationModel;
 			_imageComposerStorage = imageComposerStorage;
 			_templatesCreator = templatesCreator;
-			IDAMCommandMediatorContainer mediator = CommandMediatorContainer.Instance.GetMediator<IDAMCommandMediatorContainer>();
-			_galleryCommands = mediator.GalleryCommands;
+			_galleryCommands = CommandMediatorContainer.Instance.GetMediator<IDAMCommandMediatorContainer>().GalleryCommands;
 			_mediatorContainer = CommandMediatorContainer.Instance.GetMediator<ICommonCommandMediatorContainer>();
 			_panelsVisibilityCommands = _mediatorContainer.PanelsVisibilityCommands;
 			_settingsToolbarEnableModel = new SettingsToolbarEnableModel(_eventAggregator, settingsButtonsStateManager, navigationManager, pluginHelper, _mediatorContainer);
@@ -315,11 +237,11 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			_settingsToolbarEnableModel.ZoomCanExecuteAction += RaiseZoomCanExecute;
 			_settingsToolbarEnableModel.ZoomInCanExecuteAction += RaiseZoomInCanExecute;
 			_settingsToolbarEnableModel.ZoomOutCanExecuteAction += RaiseZoomOutCanExecute;
-			_mediatorContainer.ContentCommands.QuickCompare.ActionExecute = new Action(OnQuickCompareCommand);
-			_mediatorContainer.ContentCommands.ZoomOut.ActionExecute = new Action(ZoomOutCommandExecute);
-			_mediatorContainer.ContentCommands.ZoomIn.ActionExecute = new Action(ZoomInCommandExecute);
-			_mediatorContainer.ContentCommands.ZoomIn.FunctionCanExecute = new Func<bool>(ZoomInCommandCanExecute);
-			_mediatorContainer.ContentCommands.ZoomOut.FunctionCanExecute = new Func<bool>(ZoomOutCommandCanExecute);
+			_mediatorContainer.ContentCommands.QuickCompare.ActionExecute = OnQuickCompareCommand;
+			_mediatorContainer.ContentCommands.ZoomOut.ActionExecute = ZoomOutCommandExecute;
+			_mediatorContainer.ContentCommands.ZoomIn.ActionExecute = ZoomInCommandExecute;
+			_mediatorContainer.ContentCommands.ZoomIn.FunctionCanExecute = ZoomInCommandCanExecute;
+			_mediatorContainer.ContentCommands.ZoomOut.FunctionCanExecute = ZoomOutCommandCanExecute;
 			_zoomDevelopMenuValuesViewModel.Zoom += _imageSettingsModel.ZoomValueChange;
 			_zoomDevelopMenuValuesViewModel.ZoomIn += _imageSettingsModel.ZoomIn;
 			_zoomDevelopMenuValuesViewModel.ZoomOut += _imageSettingsModel.ZoomOut;
@@ -336,7 +258,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 		private void OnComposerInited(bool e)
 		{
 			RaiseImageQuickCompareCanExecute();
-			RaisePropertyChanged("IsZoomMenuEnabled");
+			RaisePropertyChanged(nameof(IsZoomMenuEnabled));
 		}
 
 		private void OnRightPanelModuleChanged(NavigationToViewRightPanelEnum view)
@@ -367,7 +289,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 		private void ResetAdjustmentExecute()
 		{
 			_galleryCommands.ResetAdjustment.Execute();
-			Analytics.Send(AnalyticsEventsEnum.ResetAdjustment, null);
+			Analytics.Send(AnalyticsEventsEnum.ResetAdjustment);
 		}
 
 		private bool RevertToOriginalNewCommandCanExecute()
@@ -377,19 +299,14 @@ namespace Luminar.UI.ViewModels.BottomPanel
 
 		private bool SaveAsPresetCommandCanExecute()
 		{
-			IImageComposer currentImageComposer = _imageComposerStorage.CurrentImageComposer;
-			if (currentImageComposer == null)
-			{
-				return false;
-			}
-			return currentImageComposer.HasChangesExceptPreset();
+			return _imageComposerStorage.CurrentImageComposer?.HasChangesExceptPreset() ?? false;
 		}
 
 		private async void SaveAsPresetCommandExecute()
 		{
 			_panelsVisibilityCommands.ShowUserPresets.Execute();
 			await Task.Yield();
-			_templatesCreator.CreateTemplate(Common.Localizer.Helpers.TranslatorExtension.Translate("My Preset"));
+			_templatesCreator.CreateTemplate("My Preset".Translate());
 		}
 
 		private bool QuickCompareCommandCanExecute(bool? isQuickCompare)
@@ -407,7 +324,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 			ImageQuickCompare(isVisible.Value);
 			if (isVisible.Value)
 			{
-				Analytics.Send(AnalyticsEventsEnum.CompareButton, null);
+				Analytics.Send(AnalyticsEventsEnum.CompareButton);
 			}
 		}
 
@@ -434,7 +351,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 
 		private void RaiseImageQuickCompareCanExecute()
 		{
-			((DelegateCommandBase)QuickCompareCommand).RaiseCanExecuteChanged();
+			QuickCompareCommand.RaiseCanExecuteChanged();
 		}
 
 		private void ZoomCommandExecute()
@@ -478,12 +395,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 		private void ZoomScaleChanged(double value)
 		{
 			_zoomDevelopMenuValuesViewModel.ZoomScaleChanged(value);
-			Action<bool> scaleChanged = this.ScaleChanged;
-			if (scaleChanged == null)
-			{
-				return;
-			}
-			scaleChanged(_imageSettingsModel.IsScaleBiggerThanFitToScreen());
+			ScaleChanged?.Invoke(_imageSettingsModel.IsScaleBiggerThanFitToScreen());
 		}
 
 		private void FitToScreenScaleChanged(double value)
@@ -512,7 +424,7 @@ namespace Luminar.UI.ViewModels.BottomPanel
 				break;
 			default:
 				ZoomIsVisible = true;
-				RaisePropertyChanged("IsZoomMenuEnabled");
+				RaisePropertyChanged(nameof(IsZoomMenuEnabled));
 				QuickPreviewIsVisible = true;
 				if (!_rightPanelNavigationModel.IsCurrentMode(NavigationToViewRightPanelEnum.None) && !_rightPanelNavigationModel.IsCurrentMode(NavigationToViewRightPanelEnum.Advanced))
 				{
@@ -525,12 +437,12 @@ namespace Luminar.UI.ViewModels.BottomPanel
 		private void SetTrialState(bool state)
 		{
 			IsBlockedByLicense = state;
-			RaisePropertyChanged("IsZoomMenuEnabled");
+			RaisePropertyChanged(nameof(IsZoomMenuEnabled));
 		}
 
 		private void RaiseZoomCanExecute()
 		{
-			((DelegateCommandBase)ZoomCommand).RaiseCanExecuteChanged();
+			ZoomCommand.RaiseCanExecuteChanged();
 			IsZoomMenuEnabled = _settingsToolbarEnableModel.GetIsZoomCanExecute();
 		}
 
@@ -542,12 +454,12 @@ namespace Luminar.UI.ViewModels.BottomPanel
 
 		private void RaiseZoomInCanExecute()
 		{
-			((DelegateCommandBase)ZoomInCommand).RaiseCanExecuteChanged();
+			ZoomInCommand.RaiseCanExecuteChanged();
 		}
 
 		private void RaiseZoomOutCanExecute()
 		{
-			((DelegateCommandBase)ZoomOutCommand).RaiseCanExecuteChanged();
+			ZoomOutCommand.RaiseCanExecuteChanged();
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Luminar.UI.ViewModels.Dialogs
     public class FileSaveDialogViewModel
     {
         private DelegateCommand<Window> _cancelCommand;
-        private DelegateCommand<Window> _dontSaveCommad;
+        private DelegateCommand<Window> _dontSaveCommand;
         private DelegateCommand<Window> _saveCommand;
         private BitmapImage _logo;
 
@@ -47,11 +47,11 @@ namespace Luminar.UI.ViewModels.Dialogs
         {
             try
             {
-                var x = new BitmapImage();
-                x.BeginInit();
-                x.UriSource = AppSettings.AppIconUri;
-                x.EndInit();
-                return x;
+                var logo = new BitmapImage();
+                logo.BeginInit();
+                logo.UriSource = AppSettings.AppIconUri;
+                logo.EndInit();
+                return logo;
             }
             catch (Exception)
             {
@@ -73,7 +73,7 @@ namespace Luminar.UI.ViewModels.Dialogs
             _cancelCommand ?? (_cancelCommand = new DelegateCommand<Window>(_model.Cancel));
         
         public DelegateCommand<Window> DontSaveCommand => 
-            _dontSaveCommad ?? (_dontSaveCommad = new DelegateCommand<Window>(_model.DontSave));
+            _dontSaveCommand ?? (_dontSaveCommand = new DelegateCommand<Window>(_model.DontSave));
         
         public DelegateCommand<Window> SaveCommand => 
             _saveCommand ?? (_saveCommand = new DelegateCommand<Window>(_model.Save));

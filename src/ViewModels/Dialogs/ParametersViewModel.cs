@@ -293,46 +293,16 @@ namespace Luminar.UI.ViewModels.Dialogs
             Formats = DataModelsToObservables.GetFileFormats();
 
             ResizeTypes = DataModelsToObservables.GetResizeTypes();
-            for (var i = 0; i < ResizeTypes.Count; i++)
-            {
-                var pair = ResizeTypes[i];
-                ResizeTypes[i] = new KeyValuePair<ResizeTypes, string>(pair.Key, pair.Value);
-            }
 
             ColorSpaces = DataModelsToObservables.GetColorSpaces();
-            for (var i = 0; i < ColorSpaces.Count; i++)
-            {
-                var pair = ColorSpaces[i];
-                ColorSpaces[i] = new KeyValuePair<ColorSpaces, string>(pair.Key, pair.Value);
-            }
 
             ColorDepths = DataModelsToObservables.GetColorDepths();
-            for (var i = 0; i < ColorDepths.Count; i++)
-            {
-                var pair = ColorDepths[i];
-                ColorDepths[i] = new KeyValuePair<ColorDepths, string>(pair.Key, pair.Value);
-            }
-    
+
             CompressionTypes = DataModelsToObservables.GetCompressionTypes();
-            for (var i = 0; i < CompressionTypes.Count; i++)
-            {
-                var pair = CompressionTypes[i];
-                CompressionTypes[i] = new KeyValuePair<CompressionTypes, string>(pair.Key, pair.Value);
-            }
 
             ResolutionUnits = DataModelsToObservables.GetResolutionUnits();
-            for (var i = 0; i < ResolutionUnits.Count; i++)
-            {
-                var pair = ResolutionUnits[i];
-                ResolutionUnits[i] = new KeyValuePair<ResolutionUnits, string>(pair.Key, pair.Value);
-            }
 
             SharpenTypes = DataModelsToObservables.GetSharpenTypes();
-            for (var i = 0; i < SharpenTypes.Count; i++)
-            {
-                var pair = SharpenTypes[i];
-                SharpenTypes[i] = new KeyValuePair<SharpenTypes, string>(pair.Key, pair.Value);
-            }
 
             SetExportParameters();
         }

@@ -312,16 +312,15 @@ namespace Luminar.UI.ViewModels.MainContent
             _isPluginMode = _pluginHelper.IsPluginMode;
             _navigationLogger = LoggersFactory.CreateNavigationLogger();
 
-            var showNps = await _evderiaAPIHelper.GetShowNps();
-            _isShouldDisplayNps = showNps;
+            _isShouldDisplayNps = await _evderiaAPIHelper.GetShowNps();
 
             SearchViewModel = new SearchViewModel(_searchManager);
             InitTutorial();
         }
 
-        private void OnModuleChanged(NavigationToViewEnum obj)
+        private void OnModuleChanged(NavigationToViewEnum view)
         {
-            BottomPanelIsVisible = obj == NavigationToViewEnum.Settings || obj == NavigationToViewEnum.Culling ? false : BottomPanelIsVisible;
+            BottomPanelIsVisible = view == NavigationToViewEnum.Settings || view == NavigationToViewEnum.Culling ? false : BottomPanelIsVisible;
         }
 
         private void OnRightPanelModuleChanged(NavigationToViewRightPanelEnum view)

@@ -67,19 +67,16 @@ namespace Luminar.UI.ViewModels.TopToolBar
 
         private void ChangeStripeVisibilityCommandExecute(ICommonMenuItem menuItem)
         {
-            var ss = menuItem?.IsChecked;
             _topToolbarEnabledModel.StripePanelIsVisibleChanged();
         }
 
         private void ChangeRightPanelVisibilityCommandExecute(ICommonMenuItem menuItem)
         {
-            var ss = menuItem?.IsChecked;
             _topToolbarEnabledModel.RightPanelIsVisibleChanged();
         }
 
         private void ChangeImageAttributesPanelVisibilityCommandExecute(ICommonMenuItem menuItem)
         {
-            var ss = menuItem?.IsChecked;
             _topToolbarEnabledModel.ImageAttributesPanelIsVisibleChanged();
         }
         #endregion

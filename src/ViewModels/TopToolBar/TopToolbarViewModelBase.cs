@@ -451,7 +451,7 @@ namespace Luminar.UI.ViewModels.TopToolBar
                               !DAM.Core.Settings.SettingsProvider.DAMSettings.IsSurveyCompleted;
         }
 
-        private void OnSelectedImageChanged(SelectedImageChangedParameters obj)
+        private void OnSelectedImageChanged(SelectedImageChangedParameters parameters)
         {
             UpdateButtonsEnabled();
         }

@@ -145,9 +145,7 @@ namespace Luminar.UI.ViewModels.TopToolBar
 
         private static bool IsInGalleryMode()
         {
-            var isPlainGalleryMode = NavigationManager.Instance.IsCurrentModule(Common.Infrastructure.Enums.NavigationToViewEnum.GalleryDAM);
-            
-            return isPlainGalleryMode;
+            return NavigationManager.Instance.IsCurrentModule(Common.Infrastructure.Enums.NavigationToViewEnum.GalleryDAM);
         }
     }
 }
