@@ -47,9 +47,7 @@ namespace Luminar.UI.Tests
         public void ExportDialog_CancelPublishesExportFinishedWithCancel()
         {
             var results = new List<ExportResultEnum>();
-            var finished = EventContainer.EventInstance.EventAggregator.GetEvent<ExportFinished>();
-            Action<ExportResultEnum> record = results.Add;
-            finished.Subscribe(record);
+            EventContainer.EventInstance.EventAggregator.GetEvent<ExportFinished>().Subscribe(results.Add);
 
             new ExportDialogModel(new PluginManager(), null, null, null).CloseDialog();
 
@@ -61,9 +59,7 @@ namespace Luminar.UI.Tests
         {
             var pluginManager = new PluginManager { IsPrimaryPluginMissing = true, LastSelectedExtraPsPluginTitle = "Noise Ninja" };
             var refreshed = 0;
-            var refresh = EventContainer.EventInstance.EventAggregator.GetEvent<RefreshExtraPluginsEvent>();
-            Action record = () => refreshed++;
-            refresh.Subscribe(record);
+            EventContainer.EventInstance.EventAggregator.GetEvent<RefreshExtraPluginsEvent>().Subscribe(() => refreshed++);
 
             new ExtraPluginModel(new InfoProvider(), pluginManager, new PluginHelper(), null, null).ExportToExtraPlugin();
 

@@ -176,9 +176,9 @@ namespace Luminar.UI.Tests
 
         private sealed class MainContent : BaseMainContentViewModel
         {
-            public MainContent(MainContentTests t, ImageSettingsViewModel imageSettings)
-                : base(t._model, t._navigation, null, imageSettings, t._right, t._layers, t._model, t._model, t._model, t._model, t._model,
-                    t._events, t._nps, t._model)
+            public MainContent(MainContentTests tests, ImageSettingsViewModel imageSettings)
+                : base(tests._model, tests._navigation, null, imageSettings, tests._right, tests._layers, tests._model, tests._model, tests._model,
+                    tests._model, tests._model, tests._events, tests._nps, tests._model)
             {
             }
         }

@@ -43,23 +43,23 @@ namespace Luminar.UI.Tests
     public class ToolbarsTests
     {
         private readonly EventAggregator _events = new EventAggregator();
-        private readonly Fake _p = new Fake();
+        private readonly Fake _services = new Fake();
 
         public ToolbarsTests()
         {
-            SettingsProvider.DAMSettings = _p;
+            SettingsProvider.DAMSettings = _services;
             Navigate(ViewLibrary);
         }
 
         private static ICommonCommandMediatorContainer Commands => CommandMediatorContainer.Instance.GetMediator<ICommonCommandMediatorContainer>();
         private static GalleryCommandManager Gallery => CommandMediatorContainer.Instance.GetMediator<IDAMCommandMediatorContainer>().GalleryCommands;
-        private string Calls => string.Join(",", _p.Calls);
+        private string Calls => string.Join(",", _services.Calls);
 
-        private TopToolbarViewModelBase TopToolbar() => new TopToolbarViewModelBase(_p, _p, null, null, NavigationManager.Instance, _events,
-            _p, _p, _p, _p, _p, _p, null, new DAMStorage(), _p, _p, _p);
+        private TopToolbarViewModelBase TopToolbar() => new TopToolbarViewModelBase(_services, _services, null, null, NavigationManager.Instance, _events,
+            _services, _services, _services, _services, _services, _services, null, new DAMStorage(), _services, _services, _services);
 
         private ImageSettingsViewModel ImageSettings() =>
-            new ImageSettingsViewModel(_events, _p, null, _p, _p, NavigationManager.Instance, _p, null, _p, _p, null, _p);
+            new ImageSettingsViewModel(_events, _services, null, _services, _services, NavigationManager.Instance, _services, null, _services, _services, null, _services);
 
         // the program publishes its navigation on its one aggregator, which it also hands to the view models
         private void Navigate(NavigationToViewEnum view)
@@ -70,7 +70,7 @@ namespace Luminar.UI.Tests
 
         private void Publish<TEvent, T>(T payload) where TEvent : PubSubEvent<T>, new() => _events.GetEvent<TEvent>().Publish(payload);
 
-        private void Log(string call) => _p.Calls.Enqueue(call);
+        private void Log(string call) => _services.Calls.Enqueue(call);
 
         private void PublishSteps(params string[] ids)
         {
@@ -88,7 +88,7 @@ namespace Luminar.UI.Tests
             _events.GetEvent<SharePopupVisibilityChanged>().Subscribe(isOpen => Log("share " + isOpen));
             _events.GetEvent<ShowPurchase>().Subscribe(() => Log("purchase"));
             _events.GetEvent<ShowSurvey>().Subscribe(() => Log("survey"));
-            _p.IsPluginMode = true;
+            _services.IsPluginMode = true;
             var toolbar = TopToolbar();
             Assert.True(toolbar.IsSurveyVisible);
 
@@ -99,12 +99,12 @@ namespace Luminar.UI.Tests
             Publish<SharePopupVisibilityChanged, bool>(false);
             toolbar.PurchaseCommand.Execute();
             toolbar.SurveyCommand.Execute();
-            _p.SurveyDone();
+            _services.SurveyDone();
             toolbar.ApplyCommand.Execute();
             toolbar.CancelCommand.Execute();
 
             Assert.Equal("library,gallery,share True,share False,purchase,survey,collapse,export,close,collapse,close", Calls);
-            Assert.Equal((false, false, false, true), (toolbar.DevelopCommand.CanExecute(), toolbar.IsShareChecked, toolbar.IsSurveyVisible, _p.IsExportCompleted));
+            Assert.Equal((false, false, false, true), (toolbar.DevelopCommand.CanExecute(), toolbar.IsShareChecked, toolbar.IsSurveyVisible, _services.IsExportCompleted));
         }
 
         [Theory]
@@ -131,7 +131,7 @@ namespace Luminar.UI.Tests
         [InlineData(EditModule, false)]
         public void TopToolbar_ButtonsFollowTheEnabledModelAndTheModuleShown(NavigationToViewEnum view, bool expected)
         {
-            _p.TopBarEnabledIn = module => module != EditModule;
+            _services.TopBarEnabledIn = module => module != EditModule;
             var toolbar = TopToolbar();
 
             Navigate(view);
@@ -143,7 +143,7 @@ namespace Luminar.UI.Tests
         [Fact]
         public void Onboarding_DisablesTheToolbarButtonsAndQuickCompareUntilItEndsInTheSameModule()
         {
-            _p.CurrentImageComposer = _p;
+            _services.CurrentImageComposer = _services;
             var toolbar = TopToolbar();
             var settings = ImageSettings();
             toolbar.SetOnboardingView(true);
@@ -183,12 +183,12 @@ namespace Luminar.UI.Tests
             zoom.ZoomMenuItemSelected = zoom.ZoomMenuItemsList[5];
             settings.ZoomCommand.Execute();
             settings.ZoomInCommand.Execute();
-            Assert.Equal((3.0, "300%", "300%"), (_p.Scale, zoom.ZoomMenuItemSelected.Name, zoom.ZoomValueStr));
-            _p.Fit(0.4);
+            Assert.Equal((3.0, "300%", "300%"), (_services.Scale, zoom.ZoomMenuItemSelected.Name, zoom.ZoomValueStr));
+            _services.Fit(0.4);
             zoom.ZoomMenuItemSelected = zoom.ZoomMenuItemsList[0];
             settings.ZoomCommand.Execute();
 
-            Assert.Equal((0.4, "Fit to Screen", "40%"), (_p.Scale, zoom.ZoomMenuItemSelected.Name, zoom.ZoomValueStr));
+            Assert.Equal((0.4, "Fit to Screen", "40%"), (_services.Scale, zoom.ZoomMenuItemSelected.Name, zoom.ZoomValueStr));
         }
 
         [Theory]
@@ -203,7 +203,7 @@ namespace Luminar.UI.Tests
             var settings = ImageSettings();
             Navigate(view);
             Publish<TopToolbarEnabledEvents.ZoomEnabled, bool>(isZoomEnabled);
-            _p.SetScale(scale);
+            _services.SetScale(scale);
 
             Assert.Equal((canIn, canOut), (settings.ZoomInCommand.CanExecute(), settings.ZoomOutCommand.CanExecute()));
         }
@@ -219,7 +219,7 @@ namespace Luminar.UI.Tests
             toolbar.ZoomCommand.Execute();
             toolbar.ZoomInCommand.Execute();
 
-            Assert.Equal(("size Small,size Medium", Medium, "Medium"), (Calls, _p.SelectedGalleryItemHeight, sizes.ZoomValueStr));
+            Assert.Equal(("size Small,size Medium", Medium, "Medium"), (Calls, _services.SelectedGalleryItemHeight, sizes.ZoomValueStr));
         }
 
         [Theory]
@@ -230,7 +230,7 @@ namespace Luminar.UI.Tests
         [InlineData(ViewSingleImage, Large, false, false, false)]
         public void GallerySize_StepsStopAtTheEndsOnlyInTheGalleryWithoutSearch(NavigationToViewEnum view, PreferredItemHeightEnum size, bool isSearchOpen, bool canIn, bool canOut)
         {
-            _p.SelectedGalleryItemHeight = size;
+            _services.SelectedGalleryItemHeight = size;
             var toolbar = TopToolbar();
             Navigate(view);
             Publish<SearchDialogVisibilityChanged, bool>(isSearchOpen);
@@ -242,12 +242,12 @@ namespace Luminar.UI.Tests
         public void BottomPanel_QuickCompareRevertResetAndSaveAsPresetOnlyWhenAllowed()
         {
             Gallery.ResetAdjustment.ActionExecute = () => Log("reset");
-            Gallery.ResetAdjustment.FunctionCanExecute = () => !_p.Calls.Contains("reset");
+            Gallery.ResetAdjustment.FunctionCanExecute = () => !_services.Calls.Contains("reset");
             Commands.PanelsVisibilityCommands.ShowUserPresets.ActionExecute = () => Log("user presets");
             var settings = ImageSettings();
             ICommand saveAsPreset = settings.SaveAsPresetCommand;
             Assert.False(settings.QuickCompareCommand.CanExecute(true) || saveAsPreset.CanExecute(null));
-            _p.CurrentImageComposer = _p;
+            _services.CurrentImageComposer = _services;
 
             settings.QuickCompareCommand.Execute(true);
             Assert.True(settings.IsQuickCompare);
@@ -259,10 +259,10 @@ namespace Luminar.UI.Tests
             Assert.Equal(("a", false), (settings.HistoryStepsViewModel.SelectedHistoryStep.Guid, settings.RevertToOriginalCommand.CanExecute()));
             settings.RevertToOriginalNewCommand.Execute();
             Assert.False(settings.RevertToOriginalNewCommand.CanExecute());
-            _p.HasChanges = true;
+            _services.HasChanges = true;
             saveAsPreset.Execute(null);
 
-            Assert.True(SpinWait.SpinUntil(() => _p.Calls.Count == 5, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _services.Calls.Count == 5, 5000));
             Assert.Equal("original True,original False,reset,user presets,template My Preset", Calls);
         }
 
@@ -270,7 +270,7 @@ namespace Luminar.UI.Tests
         public void HistorySteps_FollowTheEvents_ChoosingAStepRunsItsCommand_UndoRedoSaveAsTheServiceSays()
         {
             Commands.HistoryCommands.HistoryStep.ActionExecute = Log;
-            var history = new HistoryStepsViewModel(_events, _p);
+            var history = new HistoryStepsViewModel(_events, _services);
             PublishSteps("c", "b", "a");
             Assert.Equal(("c,b,a", "c"), (string.Join(",", history.HistoryStepsList.Select(x => x.Guid)), history.SelectedHistoryStep.Guid));
 
@@ -279,8 +279,9 @@ namespace Luminar.UI.Tests
             history.SelectedHistoryStep = history.HistoryStepsList[0];
             history.HistoryStepCommand.Execute();
 
-            var steps = Commands.HistoryCommands;
-            Assert.Equal(("b", true, false, true), (Calls, steps.Undo.CanExecute(), steps.Redo.CanExecute(), Commands.FilesCommands.Save.CanExecute()));
+            var historyCommands = Commands.HistoryCommands;
+            Assert.Equal(("b", true, false, true), (Calls, historyCommands.Undo.CanExecute(), historyCommands.Redo.CanExecute(),
+                Commands.FilesCommands.Save.CanExecute()));
         }
 
         private sealed class Step : IHistoryStepInfo
